@@ -58,5 +58,16 @@ namespace iTextLib.Tests
 
 			Assert.DoesNotContain("Do", PageContent(1));
 		}
+
+		[Fact]
+		public void DisposeWithoutSaveWritesDest()
+		{
+			using (ClassPDFWriter writer = new ClassPDFWriter(m_src, m_dest))
+			{
+				writer.WritePicture(1, 300, 500, m_png, 0, 0);
+			}
+
+			Assert.Contains("3 0 0 2 300 500 cm", PageContent(1));
+		}
 	}
 }

@@ -75,6 +75,10 @@ namespace iTextLib
 		//Dispose() 调用了 Dispose(true)
 		protected virtual void Dispose(bool disposeManagedResources)
 		{
+			if (disposeManagedResources)
+			{
+				Save();
+			}
 		}
 
 		//Dispose() 方法不能被派生类重写
