@@ -54,6 +54,7 @@ namespace iTextLib.Tests
 		{
 			ClassPDFWriter writer = new ClassPDFWriter(m_src, m_dest);
 			writer.WritePicture(1, 100, 200, m_png + ".missing", 0, 0);
+			Assert.Throws<ArgumentOutOfRangeException>(() => writer.WritePicture(4, 100, 200, m_png, 0, 0));
 			writer.Save();
 
 			Assert.DoesNotContain("Do", PageContent(1));

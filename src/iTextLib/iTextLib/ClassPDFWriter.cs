@@ -32,6 +32,11 @@ namespace iTextLib
 		/// <param name="picPath">图片的目标路径</param>
 		public void WritePicture(int nPage, float x, float y, string picPath, int scaleH, int scaleW)
 		{
+			//页码超出文档范围时抛出异常，告知调用者
+			if (nPage < 1 || nPage > m_pdfReader.NumberOfPages)
+			{
+				throw new ArgumentOutOfRangeException("nPage");
+			}
 			try
 			{
 				//获取PDF 文档的直接内容，然后才返回在顶部绘制的 PdfContentByte 对象
