@@ -41,7 +41,7 @@ namespace iTextLib
 			{
 				//获取PDF 文档的直接内容，然后才返回在顶部绘制的 PdfContentByte 对象
 				//二、获取指定页面的一个内容生成器。该内容生成器的控制器允许你加入文字、图片和其他内容到你指定的页面上。操作是直接对PDF编辑而无需重新创建全部内容。
-				PdfContentByte pdfConten = m_pdfStamper.GetOverContent(nPage);
+				PdfContentByte pdfContent = m_pdfStamper.GetOverContent(nPage);
 				//打开图片
 				iTextSharp.text.Image image = Image.GetInstance(picPath);
 
@@ -58,7 +58,7 @@ namespace iTextLib
 				//到指定的X与Y坐标添加图片
 				image.SetAbsolutePosition(x, y);
 				//将图片放置在PDF中的坐标
-				pdfConten.AddImage(image);
+				pdfContent.AddImage(image);
 
 			}
 			catch (Exception)
